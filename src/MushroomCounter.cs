@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class MushroomCounter : GUICounter 
+{
+    [SerializeField]
+    private string _gameplayFormat;
+
+    private int _buffer;
+
+    private bool _isGameplay;
+    
+    public void Increase(int add, int targetValue)
+    {
+        Value += add;
+
+        if (!_isGameplay)
+        {
+            _textMesh.text = string.Format(_format, Value, targetValue);
+        }
+        else
+        {
+            _textMesh.text = string.Format(_gameplayFormat, Value);
+        }
+
+        _buffer = targetValue;
+    }
+
+    public void OnStartGameplay()
+    {
+        _textMesh.text = string.Format(_gameplayFormat, Value);
+        _isGameplay = true;
+    }
+
+    public void OnMainOpen()
+    {
+        _textMesh.text = string.Format(_format, Value, _buffer);
+        _isGameplay = false;
+    }
+}

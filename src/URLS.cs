@@ -1,0 +1,10 @@
+public class URLS
+{
+    /// <summary>
+    /// The same store link is also written inline in Share.
+    /// </summary>
+    public const string APP_STORE = "https://play.google.com/store/apps/details?id=com.telbetor.hophophop";
+    public const string FACEBOOK_BROWSER = "https://facebook.com/telbetorgames?fref=ts";
+    public const string FACEBOOK_APP = "fb://profile/000000000000000";
+    public const string TWITTER = "https://twitter.com/telbetorgames";
+}
