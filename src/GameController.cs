@@ -86,6 +86,14 @@ public class GameController : MonoSingleton<GameController>
 
     #region Gameplay
 
+    private void OnApplicationPause(bool pause)
+    {
+        if (State != EState.Menu)
+        {
+            SuspendGameplay(pause);
+        }
+    }
+
     public void SuspendGameplay(bool suspend)
     {
         State = suspend ? EState.SuspendedGameplay : EState.Gameplay;

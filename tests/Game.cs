@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The game keeps its state in statics, as a Unity game does.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the example's scene as a user runs the example, and reads what it prints.
+/// </summary>
+internal static class Game
+{
+    private static readonly Dictionary<FieldInfo, object> LaunchValues = new Dictionary<FieldInfo, object>();
+
+    /// <summary>
+    /// A fresh start of the program: statics as at launch, the scene built and woken.
+    /// </summary>
+    public static string Start(string prefs = null, int seed = 1)
+    {
+        PlayerLoop.Unload();
+        Relaunch(typeof(GameController).Assembly);
+        Relaunch(typeof(PlayerLoop).Assembly);
+        return Capture(() => Program.Start(prefs ?? Path.GetTempFileName(), seed));
+    }
+
+    public static string Run(params string[] commands)
+    {
+        return Capture(() => Array.ForEach(commands, Program.Execute));
+    }
+
+    /// <summary>
+    /// The lines of a show command.
+    /// </summary>
+    public static string[] Show()
+    {
+        return Run("show").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    public static string Tap(GameObject target)
+    {
+        Vector2 point = Program.ScreenPoint(target);
+        return Run(FormattableString.Invariant($"tap {point.x} {point.y}"));
+    }
+
+    private static string Capture(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// Puts every static back to its value at launch, as a new start of the program would.
+    /// </summary>
+    private static void Relaunch(Assembly assembly)
+    {
+        foreach (Type type in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsLiteral || field.IsInitOnly)
+                {
+                    continue;
+                }
+
+                if (LaunchValues.TryGetValue(field, out object value))
+                {
+                    field.SetValue(null, value);
+                }
+                else
+                {
+                    LaunchValues[field] = field.GetValue(null);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Linq;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void ARoundFromPlayToGameOverBringsTheMainMenuBack()
+    {
+        Game.Start();
+        Game.Run("wait 2");
+        Assert.Contains(Game.Show(), line => line.StartsWith("Play ("));
+
+        string round = Game.Run("tap Play", "wait 1", "tap 540 1400", "wait 6");
+
+        Assert.Contains("[sound] Jump", round);
+        Assert.Contains("[sound] Death", round);
+        Assert.Equal(GameController.EState.Menu, GameController.State);
+        Assert.Equal(GUIController.EState.Main, GUIController.State);
+        Assert.Contains(Game.Show(), line => line.StartsWith("Play ("));
+    }
+}
