@@ -46,6 +46,38 @@ internal static class Game
         return Run(FormattableString.Invariant($"tap {point.x} {point.y}"));
     }
 
+    /// <summary>
+    /// Starts a round: Play, then a tap on the background once the tutorial is up.
+    /// </summary>
+    public static string Play()
+    {
+        return Run("tap Play", "wait 1", "tap 540 1400");
+    }
+
+    /// <summary>
+    /// Plays on for the given time, tapping whenever the player falls below the hole of the next
+    /// ring.
+    /// </summary>
+    public static string Fly(float seconds)
+    {
+        return Capture(delegate
+        {
+            for (int i = 0; i < seconds * 60f; i++)
+            {
+                Vector3 player = Player.Instance.CachedTransform.position;
+                Element ring = PoolCollection.GetPool(LevelGenerator.EElementType.Ring).Elements
+                    .Where(r => r.CachedTransform.position.x + 1f > player.x).OrderBy(r => r.CachedTransform.position.x).First();
+                bool low = player.y < ring.CachedTransform.position.y - 0.5f && Player.Instance.CachedRigidbody2d.velocity.y <= 0f;
+                Program.Execute(low ? "tap 540 1400" : "wait 0.01");
+            }
+        });
+    }
+
+    public static bool IsShown(string name)
+    {
+        return PlayerLoop.Scene.Any(o => o.name == name && o.activeInHierarchy);
+    }
+
     private static string Capture(Action action)
     {
         TextWriter console = Console.Out;
