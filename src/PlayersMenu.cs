@@ -208,7 +208,11 @@ public class PlayersMenu : Window
             }
         }
 
-        MonoSingleton<GUIController>.Instance.Main.Players.IncreaseValue();
+        // The Facebook slot is skipped here; its own button counts it once it is unlocked.
+        if (index != _facebookNumber)
+        {
+            MonoSingleton<GUIController>.Instance.Main.Players.IncreaseValue();
+        }
     }
 
     protected override void SetVisible(bool state)

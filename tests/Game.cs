@@ -78,7 +78,7 @@ internal static class Game
         return PlayerLoop.Scene.Any(o => o.name == name && o.activeInHierarchy);
     }
 
-    private static string Capture(Action action)
+    public static string Capture(Action action)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
