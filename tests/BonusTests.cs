@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -16,15 +15,6 @@ public class BonusTests
         }
     }
 
-    private static string StartMenu(params string[] prefsLines)
-    {
-        string prefs = Path.GetTempFileName();
-        File.WriteAllLines(prefs, prefsLines);
-        Game.Start(prefs);
-        Game.Run("wait 2");
-        return prefs;
-    }
-
     private static string Round()
     {
         return Game.Play() + Game.Run("wait 6");
@@ -33,7 +23,7 @@ public class BonusTests
     [Fact]
     public void TheGiftGivesItsMushroomsWithTheBonusAndTheStars()
     {
-        StartMenu("GiftGames=2");
+        Game.StartMenu("GiftGames=2");
         Round();
         Assert.True(Game.IsShown("Gift"));
         Assert.Contains("Play (0.00, -2.50) [play]", Game.Show());
@@ -48,7 +38,7 @@ public class BonusTests
     [Fact]
     public void AnUntakenGiftIsCreditedWhenTheRoundStarts()
     {
-        StartMenu("GiftValue=5");
+        Game.StartMenu("GiftValue=5");
         Assert.True(Game.IsShown("Gift"));
 
         Assert.DoesNotContain("[sound] Gift", Game.Play());
@@ -60,7 +50,7 @@ public class BonusTests
     [Fact]
     public void TheRewardVideoAddsItsValueAndPlayWaitsForIt()
     {
-        StartMenu("RewardGames=2");
+        Game.StartMenu("RewardGames=2");
         Assert.Contains("RewardValue (0.00, -0.30) \"+10\"", Game.Show());
 
         string output = Game.Run("tap Reward", "wait 0.2", "tap Play", "wait 2");
@@ -74,7 +64,7 @@ public class BonusTests
     [Fact]
     public void TheStoreTakesNoPaymentSoAdsGoOn()
     {
-        string prefs = StartMenu("InterstitialGames=3");
+        string prefs = Game.StartMenu("InterstitialGames=3");
         Assert.Contains("[ad] interstitial", Game.Run("tap Play", "wait 1.2"));
 
         Assert.Contains("[store] purchase no_ads: not paid", Game.Run("tap NoAds", "wait 0.2"));
@@ -86,11 +76,13 @@ public class BonusTests
     [Fact]
     public void BoughtNoAdsHidesThePurchaseButtonsAndStopsTheAds()
     {
-        string prefs = StartMenu("InterstitialGames=3");
+        string prefs = Game.StartMenu("InterstitialGames=3");
         Store.Instance = new PaidStore();
         Game.Run("tap Play", "wait 1.2", "tap NoAds", "wait 0.2");
         Assert.False(Game.IsShown("NoAds"));
         Assert.False(Game.IsShown("Restore"));
+        // An interstitial is due again.
+        Saving.SetValue("InterstitialGames", 3);
 
         Assert.DoesNotContain("[ad]", Game.Start(prefs) + Game.Run("wait 2", "tap Play", "wait 1.2"));
         Assert.False(Game.IsShown("NoAds"));
@@ -99,7 +91,7 @@ public class BonusTests
     [Fact]
     public void TheRateQuestionComesOnceAndYesOpensTheStore()
     {
-        StartMenu("RateGames=4");
+        Game.StartMenu("RateGames=4");
         string output = Round();
         Assert.Contains("[dialog] Rate the game", output);
         Assert.Contains("[url] " + URLS.APP_STORE, output);
@@ -110,7 +102,7 @@ public class BonusTests
     [Fact]
     public void BonusesComeDueAfterTheirNumberOfRounds()
     {
-        StartMenu();
+        Game.StartMenu();
         Gift.OnGameOver();
         Gift.OnGameOver();
         Assert.Equal(0, Gift.GiftValue);

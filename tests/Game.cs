@@ -27,6 +27,18 @@ internal static class Game
         return Capture(() => Program.Start(prefs ?? Path.GetTempFileName(), seed));
     }
 
+    /// <summary>
+    /// A start on a PlayerPrefs file that holds these lines, then two seconds of the main menu.
+    /// </summary>
+    public static string StartMenu(params string[] prefsLines)
+    {
+        string prefs = Path.GetTempFileName();
+        File.WriteAllLines(prefs, prefsLines);
+        Start(prefs);
+        Run("wait 2");
+        return prefs;
+    }
+
     public static string Run(params string[] commands)
     {
         return Capture(() => Array.ForEach(commands, Program.Execute));

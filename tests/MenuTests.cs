@@ -6,15 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-    private static string StartMenu(params string[] prefsLines)
-    {
-        string prefs = Path.GetTempFileName();
-        File.WriteAllLines(prefs, prefsLines);
-        Game.Start(prefs);
-        Game.Run("wait 2");
-        return prefs;
-    }
-
     private static string TapSkin(int number)
     {
         return Game.Tap(PlayerLoop.Scene.Select(o => o.GetComponent<PlayerButton>()).First(b => b != null && b.Number == number).gameObject);
@@ -28,7 +19,7 @@ public class MenuTests
     [Fact]
     public void ThePlayersWindowSelectsAnUnlockedSkinAndRefusesALockedOne()
     {
-        StartMenu("OpenPlayers=2");
+        Game.StartMenu("OpenPlayers=2");
         Assert.EndsWith("\"2/9\"", Shown("PlayersCount"));
         Game.Run("tap Players", "wait 1");
         Assert.Null(Shown("Play"));
@@ -53,7 +44,7 @@ public class MenuTests
     [Fact]
     public void TheFacebookSkinOpensThePageAndStaysUnlocked()
     {
-        string prefs = StartMenu();
+        string prefs = Game.StartMenu();
         Game.Run("tap Players", "wait 1");
 
         Assert.Contains("[url] https://facebook.com/", Game.Tap(Program.Find("FacebookButton")));
@@ -70,7 +61,7 @@ public class MenuTests
     [Fact]
     public void MushroomsAtThePriceBuyTheNextSkin()
     {
-        StartMenu("Mushrooms=12");
+        Game.StartMenu("Mushrooms=12");
         Assert.EndsWith("[player1]", Shown("Skin"));
 
         Assert.Contains("[sound] NewCharacter", Game.Run("tap Skin", "wait 1"));
@@ -83,13 +74,16 @@ public class MenuTests
     [Fact]
     public void TheOpenCountSkipsTheFacebookSlotAndAllOpenHidesTheMushrooms()
     {
-        StartMenu("OpenPlayers=3", "Mushrooms=20");
+        string prefs = Game.StartMenu("OpenPlayers=3", "Mushrooms=20");
         Game.Run("tap Skin", "wait 1");
         Assert.Equal(5, Saving.GetValue("OpenPlayers"));
         Assert.EndsWith("\"4/9\"", Shown("PlayersCount"));
         Assert.Equal(30, MonoSingleton<GUIController>.Instance.Players.CurrentPrice);
+        Game.Start(prefs);
+        Game.Run("wait 1");
+        Assert.EndsWith("\"4/9\"", Shown("PlayersCount"));
 
-        StartMenu("OpenPlayers=8", "Mushrooms=50");
+        Game.StartMenu("OpenPlayers=8", "Mushrooms=50");
         Game.Run("tap Skin", "wait 1");
         Assert.True(MonoSingleton<GUIController>.Instance.Players.AllOpen);
         Assert.Null(Shown("Mushrooms"));
@@ -98,7 +92,7 @@ public class MenuTests
     [Fact]
     public void TheInfoWindowShowsItsText()
     {
-        StartMenu();
+        Game.StartMenu();
         Game.Run("tap Info", "wait 1");
         Assert.StartsWith("InfoText (0.00, 0.00) \"Tap to jump", Shown("InfoText"));
 
@@ -110,7 +104,7 @@ public class MenuTests
     [Fact]
     public void DebugValuesApplyAtOnceAndAreKept()
     {
-        string prefs = StartMenu();
+        string prefs = Game.StartMenu();
         Game.Run("tap Debug", "wait 1");
         Assert.EndsWith("\"PlayerJumpForce: 540\"", Shown("PlayerJumpForce"));
 
@@ -130,7 +124,7 @@ public class MenuTests
     [Fact]
     public void TheTutorialMutesAreSavedAndSilenceTheirChannel()
     {
-        string prefs = StartMenu();
+        string prefs = Game.StartMenu();
         Game.Run("tap Play", "wait 1.2", "tap Music", "wait 0.2", "tap Sound", "wait 0.2");
         Assert.EndsWith("[music_off]", Shown("Music"));
         Assert.EndsWith("[sound_off]", Shown("Sound"));
@@ -143,7 +137,7 @@ public class MenuTests
     [Fact]
     public void TheMenuLinksOpenPagesShareTheScoreAndShowTheLeaderboard()
     {
-        StartMenu();
+        Game.StartMenu();
         string output = Game.Run("tap Like", "wait 0.2", "tap Twitter", "wait 0.2", "tap Share", "wait 0.2", "tap GameCenter", "wait 0.2");
 
         Assert.Contains("[url] https://facebook.com/", output);
@@ -155,17 +149,17 @@ public class MenuTests
     [Fact]
     public void TextsComeFromTheSystemLanguageFileElseEnglishAndSignInRunsOnce()
     {
-        string french = Path.Combine(System.AppContext.BaseDirectory, "Languages", "fr.txt");
-        File.WriteAllLines(french, File.ReadAllLines(Path.ChangeExtension(french, null).Replace("fr", "en") + ".txt")
-            .Select(line => line.Replace("=BEST", "=MEILLEUR")));
+        string languages = Path.Combine(System.AppContext.BaseDirectory, "Languages");
+        string french = Path.Combine(languages, "fr.txt");
+        File.WriteAllLines(french, File.ReadAllLines(Path.Combine(languages, "en.txt")).Select(line => line.Replace("=BEST", "=MEILLEUR")));
         try
         {
             CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
-            StartMenu("Record=7", "TotalGames=1");
+            Game.StartMenu("Record=7", "TotalGames=1");
             Assert.EndsWith("\"MEILLEUR 7\"", Shown("MenuRecord"));
 
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
-            string output = Game.Start(Path.GetTempFileName()) + Game.Run("wait 2", "tap Info", "wait 1");
+            string output = Game.Start() + Game.Run("wait 2", "tap Info", "wait 1");
             Assert.Contains("\"Tap to jump", Shown("InfoText"));
             Assert.Contains("[log] Login successful!", output);
             Assert.Contains("[log] Ignoring repeated call", Game.Capture(SocialController.Authenticate));
@@ -181,7 +175,7 @@ public class MenuTests
     [Fact]
     public void ShowListsTheFrameTime()
     {
-        StartMenu();
+        Game.StartMenu();
         Assert.Contains("GUI \"16.7 ms (60 fps)\"", Game.Show());
     }
 }

@@ -11,15 +11,18 @@ public class RoundTests
         get { return PoolCollection.GetPool(LevelGenerator.EElementType.Ring).Elements; }
     }
 
+    /// <summary>
+    /// The tips of the teeth, read off their sprites.
+    /// </summary>
     private static float TeethY(Floor.EPart part)
     {
-        return ((Floor)PoolCollection.GetPool(LevelGenerator.EElementType.Floor).Elements[0]).GetTeethY(part);
+        Bounds bounds = Program.Find("Teeth" + part).GetComponent<SpriteRenderer>().bounds;
+        return part == Floor.EPart.Top ? bounds.min.y : bounds.max.y;
     }
 
-    private static void StartRound(string prefs = null)
+    private static void StartRound(params string[] prefsLines)
     {
-        Game.Start(prefs);
-        Game.Run("wait 2");
+        Game.StartMenu(prefsLines);
         Game.Play();
     }
 
@@ -70,8 +73,8 @@ public class RoundTests
     [Fact]
     public void ANewRecordShowsTheFlagAndIsKeptForTheNextStart()
     {
-        string prefs = Path.GetTempFileName();
-        StartRound(prefs);
+        string prefs = Game.StartMenu();
+        Game.Play();
         string output = Game.Fly(8f);
 
         Assert.Contains("[sound] NewRecord", output);
@@ -91,7 +94,7 @@ public class RoundTests
         StartRound();
         Game.Fly(2f);
         Element ring = Rings.OrderBy(r => r.CachedTransform.position.x).First(r => r.CachedTransform.position.x > -2.5f);
-        while (ring.CachedTransform.position.x > -2.5f)
+        for (int frame = 0; frame < 600 && ring.CachedTransform.position.x > -2.5f; frame++)
         {
             Game.Fly(0.01f);
         }
@@ -99,7 +102,7 @@ public class RoundTests
         Assert.Contains("[sound] Jump", Game.Run("tap 540 1400"));
         int score = MonoSingleton<GUIController>.Instance.Score;
         string output = string.Empty;
-        while (MonoSingleton<GUIController>.Instance.Score == score)
+        for (int frame = 0; frame < 600 && MonoSingleton<GUIController>.Instance.Score == score; frame++)
         {
             output = Game.Run("wait 0.01");
         }
@@ -114,12 +117,12 @@ public class RoundTests
         StartRound();
         Game.Fly(3f);
         string output = string.Empty;
-        while (!output.Contains("[sound] Death"))
+        for (int frame = 0; frame < 600 && !output.Contains("[sound] Death"); frame++)
         {
             output = Game.Run("wait 0.01");
         }
 
-        Assert.True(Player.Instance.CachedTransform.position.y < TeethY(Floor.EPart.Bottom) + 0.5f);
+        Assert.InRange(Player.Instance.CachedTransform.position.y, TeethY(Floor.EPart.Bottom), TeethY(Floor.EPart.Bottom) + 0.9f);
         Assert.True(Game.IsShown("DeathFlicker"));
         Assert.NotEqual(Vector3.zero, Camera.main.transform.position - new Vector3(0f, 0f, -10f));
         Game.Run("wait 0.7");
@@ -197,6 +200,22 @@ public class RoundTests
     }
 
     [Fact]
+    public void ARingScoresOncePerSpawn()
+    {
+        StartRound();
+        Element ring = Rings.OrderBy(r => r.CachedTransform.position.x).First();
+        Collider2D player = Player.Instance.GetComponent<Collider2D>();
+
+        ring.SendMessage("OnTriggerExit2D", player);
+        ring.SendMessage("OnTriggerExit2D", player);
+        Assert.Equal(1, MonoSingleton<GUIController>.Instance.Score);
+
+        Assert.Same(ring, PoolCollection.GetPool(LevelGenerator.EElementType.Ring).GetElement());
+        ring.SendMessage("OnTriggerExit2D", player);
+        Assert.Equal(2, MonoSingleton<GUIController>.Instance.Score);
+    }
+
+    [Fact]
     public void TheSpeedStepsEveryFewHitsAndStopsAtTheMaximum()
     {
         StartRound();
@@ -218,9 +237,7 @@ public class RoundTests
     [Fact]
     public void OnlyAHigherScoreIsARecord()
     {
-        string prefs = Path.GetTempFileName();
-        File.WriteAllLines(prefs, new[] { "Record=5", "TotalGames=1" });
-        StartRound(prefs);
+        StartRound("Record=5", "TotalGames=1");
         GUIController gui = MonoSingleton<GUIController>.Instance;
 
         gui.IncreaseValue(GUIController.EGUI.Score, 5);
