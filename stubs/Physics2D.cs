@@ -15,23 +15,16 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D collider)
-        {
-            this.collider = collider;
-        }
-
-        public Collider2D collider { get; }
     }
 
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         public PhysicsMaterial2D sharedMaterial;
 
         internal Vector2 Center
         {
-            get { return transform.position + Vector3.Scale(offset, transform.lossyScale); }
+            get { return transform.position; }
         }
 
         internal abstract bool Contains(Vector2 point);
@@ -203,8 +196,8 @@ namespace UnityEngine
         {
             bool trigger = pair.own.isTrigger || pair.other.isTrigger;
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
-            pair.own.SendMessage(message, trigger ? pair.other : new Collision2D(pair.other));
-            pair.other.SendMessage(message, trigger ? pair.own : new Collision2D(pair.own));
+            pair.own.SendMessage(message, trigger ? pair.other : new Collision2D());
+            pair.other.SendMessage(message, trigger ? pair.own : new Collision2D());
         }
     }
 }

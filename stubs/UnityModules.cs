@@ -121,12 +121,7 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            this.width = width;
-            this.height = height;
         }
-
-        public int width { get; }
-        public int height { get; }
 
         /// <summary>
         /// There is no frame to read: the texture stays blank.
@@ -186,17 +181,16 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             PlayOneShot(clip);
         }
 
+        /// <summary>
+        /// Nothing is heard, so there is nothing to stop.
+        /// </summary>
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void PlayOneShot(AudioClip sound)
