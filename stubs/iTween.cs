@@ -74,7 +74,6 @@ public class iTween : MonoBehaviour
         tween._args = args;
         tween._time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween._from = tween.Read();
-        tween._to = tween._from;
 
         switch (kind)
         {

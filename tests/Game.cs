@@ -19,12 +19,12 @@ internal static class Game
     /// <summary>
     /// A fresh start of the program: statics as at launch, the scene built and woken.
     /// </summary>
-    public static string Start(string prefs = null, int seed = 1)
+    public static string Start(string prefs = null)
     {
         PlayerLoop.Unload();
         Relaunch(typeof(GameController).Assembly);
         Relaunch(typeof(PlayerLoop).Assembly);
-        return Capture(() => Program.Start(prefs ?? Path.GetTempFileName(), seed));
+        return Capture(() => Program.Start(prefs ?? Path.GetTempFileName(), 1));
     }
 
     /// <summary>
