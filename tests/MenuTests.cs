@@ -142,7 +142,7 @@ public class MenuTests
 
         Assert.Contains("[url] https://facebook.com/", output);
         Assert.Contains("[url] https://twitter.com/", output);
-        Assert.Contains("[share] HopHopHop game! | I scored 0 points! Can you beat my score? https://play.google.com/store/apps/details?id=", output);
+        Assert.Contains(" | I scored 0 points! Can you beat my score? " + URLS.APP_STORE, output);
         Assert.Contains("[leaderboard] YOUR_LEADERBOARD_ID: best", output);
     }
 
