@@ -13,14 +13,27 @@ public class Element : MonoBehaviour
     [SerializeField]
     private Renderer _cachedRenderer;
 
+    private Vector2 _size;
+
     public Transform CachedTransform
     {
         get { return _cachedTransform; }
     }
 
+    /// <summary>
+    /// Read once at full scale: a ring shrunk at a game over is laid out again at its real size.
+    /// </summary>
     public Vector2 Size
     {
-        get { return _cachedRenderer.bounds.size; }
+        get
+        {
+            if (_size.x == 0f)
+            {
+                _size = _cachedRenderer.bounds.size;
+            }
+
+            return _size;
+        }
     }
 
     public Vector2 HalfSize

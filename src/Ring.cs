@@ -56,11 +56,11 @@ public class Ring : Element
     }
 
     /// <summary>
-    /// A tap while the player is inside gives one more jump as it leaves.
+    /// A tap while the player is inside gives one more jump as it leaves, if this leaving scores.
     /// </summary>
     public void OnTap()
     {
-        if (_isPlayerInside)
+        if (_isPlayerInside && !_isHit)
         {
             GameController.AutoJump = true;
         }

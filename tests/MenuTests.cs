@@ -82,10 +82,14 @@ public class MenuTests
         Game.Start(prefs);
         Game.Run("wait 1");
         Assert.EndsWith("\"4/9\"", Shown("PlayersCount"));
+        Assert.EndsWith("\"0/30\"", Shown("Mushrooms"));
 
-        Game.StartMenu("OpenPlayers=8", "Mushrooms=50");
+        prefs = Game.StartMenu("OpenPlayers=8", "Mushrooms=50");
         Game.Run("tap Skin", "wait 1");
         Assert.True(MonoSingleton<GUIController>.Instance.Players.AllOpen);
+        Assert.Null(Shown("Mushrooms"));
+        Game.Start(prefs);
+        Game.Run("wait 1");
         Assert.Null(Shown("Mushrooms"));
     }
 

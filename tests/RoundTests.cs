@@ -109,6 +109,11 @@ public class RoundTests
 
         Assert.Contains("[sound] Jump", output);
         Assert.False(GameController.AutoJump);
+
+        // Back inside the ring that has scored, a tap keeps no jump for the next ring.
+        ring.CachedTransform.position = Player.Instance.CachedTransform.position;
+        Game.Run("wait 0.02", "tap 540 1400");
+        Assert.False(GameController.AutoJump);
     }
 
     [Fact]
@@ -132,7 +137,7 @@ public class RoundTests
         Assert.Contains("[leaderboard] YOUR_LEADERBOARD_ID: reported " + Saving.GetValue("Record"), output);
         Assert.Equal(GUIController.EState.Main, GUIController.State);
         Assert.True(Game.IsShown("Play"));
-        Assert.All(Rings, r => Assert.True(r.CachedTransform.position.x >= MonoSingleton<MainCamera>.Instance.HalfWorldSize.x));
+        Assert.Equal(MonoSingleton<MainCamera>.Instance.HalfWorldSize.x + Rings[0].HalfSize.x, Rings.Min(r => r.CachedTransform.position.x));
 
         Game.Run("tap Play", "wait 0.2");
         Assert.Equal(0, MonoSingleton<GUIController>.Instance.Score);
