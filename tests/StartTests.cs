@@ -6,11 +6,10 @@ public class StartTests
     [Fact]
     public void ARoundFromPlayToGameOverBringsTheMainMenuBack()
     {
-        Game.Start();
-        Game.Run("wait 2");
+        Game.StartMenu();
         Assert.Contains(Game.Show(), line => line.StartsWith("Play ("));
 
-        string round = Game.Run("tap Play", "wait 1", "tap 540 1400", "wait 6");
+        string round = Game.Play() + Game.Run("wait 6");
 
         Assert.Contains("[sound] Jump", round);
         Assert.Contains("[sound] Death", round);
