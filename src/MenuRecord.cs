@@ -33,7 +33,7 @@ public class MenuRecord : MonoBehaviour
     public void SetValue(int value, bool record)
     {
         Localize();
-        _textMesh.text = string.Format(_recordFormat, value);
+        _textMesh.text = string.Format((record) ? _recordFormat : _simpleFormat, value);
 
         if (record && !IsInvoking())
         {

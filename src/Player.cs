@@ -229,6 +229,7 @@ public class Player : MonoSingleton<Player>
 			Saving.SetValue("CurrentPlayer", number);
 			if (newSkin)
 			{
+				StopAllCoroutines();
 				StartCoroutine(BlinkInMenu());
 			}
 		}

@@ -28,5 +28,6 @@ public static class Share
         texture.Apply();
 
         AndroidSocialGate.StartShareIntent(MAIL_SUBJECT, string.Format(_format, MonoSingleton<GUIController>.Instance.Score), texture, string.Empty);
+        Object.Destroy(texture);
     }
 }

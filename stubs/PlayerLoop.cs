@@ -356,9 +356,8 @@ namespace UnityEngine
 
                 Objects.Remove(gameObject);
             }
-            else
+            else if (obj is Component component)
             {
-                var component = (Component)obj;
                 component.gameObject._components.Remove(component);
             }
 

@@ -86,6 +86,10 @@ public class RoundTests
         Game.Start(prefs);
         Game.Run("wait 2");
         Assert.Contains("MenuRecord (0.00, 3.80) \"BEST " + record + "\"", Game.Show());
+
+        // An ordinary score takes the plain format.
+        UnityEngine.Object.FindObjectOfType<MenuRecord>().SetValue(record, false);
+        Assert.Contains("MenuRecord (0.00, 3.80) \"BEST " + record + "\"", Game.Show());
     }
 
     [Fact]
