@@ -87,7 +87,7 @@ internal static class Game
 
     public static bool IsShown(string name)
     {
-        return PlayerLoop.Scene.Any(o => o.name == name && o.activeInHierarchy);
+        return Program.Find(name) != null;
     }
 
     public static string Capture(Action action)

@@ -85,11 +85,12 @@ public class RoundTests
         int record = Saving.GetValue("Record");
         Game.Start(prefs);
         Game.Run("wait 2");
-        Assert.Contains("MenuRecord (0.00, 3.80) \"BEST " + record + "\"", Game.Show());
+        string shown = "MenuRecord (0.00, 3.80) \"BEST " + record + "\"";
+        Assert.Contains(shown, Game.Show());
 
         // An ordinary score takes the plain format.
         UnityEngine.Object.FindObjectOfType<MenuRecord>().SetValue(record, false);
-        Assert.Contains("MenuRecord (0.00, 3.80) \"BEST " + record + "\"", Game.Show());
+        Assert.Contains(shown, Game.Show());
     }
 
     [Fact]
