@@ -13,7 +13,7 @@ public class FacebookPlayerButton : PlayerButton
     public void ProcessUnlock()
     {
         // A saved value of 1 means unlocked; anything else leaves the button locked.
-        Unlocked = Saving.GetValue("SkinUnlockFacebook") == 1 ? true : false;
+        Unlocked = Saving.GetValue("SkinUnlockFacebook") == 1;
 
         if (Unlocked)
         {

@@ -21,7 +21,7 @@ public class InputController : MonoBehaviour
 
     private void IsOverlapping(ETrigger type)
     {
-        Vector2 point = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Collider2D collider = Physics2D.OverlapPoint(point, UI_LAYER_MASK);
 
         if (collider != null)

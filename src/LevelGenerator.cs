@@ -149,7 +149,7 @@ public class LevelGenerator : MonoSingleton<LevelGenerator>
 
             case EElementType.Hill:
                 floor = (Floor) PoolCollection.GetPool(EElementType.Floor).Elements[0];
-                result = floor.GetTeethY(Floor.EPart.Bottom) + -1.76f;
+                result = floor.GetTeethY(Floor.EPart.Bottom) - 1.76f;
                 break;
         }
 

@@ -163,7 +163,7 @@ public class MainMenu : MonoBehaviour
 
     public void ProcessBigButton(bool withAnim)
     {
-        PlayButton.EMode mode = ((MonoSingleton<GUIController>.Instance.Players.AllOpen == false) && (PlayersMenu.IsUnlockCase || AdsController.RewardCase() || Gift.GiftValue > 0)) ? PlayButton.EMode.Special : PlayButton.EMode.Default;
+        PlayButton.EMode mode = (!MonoSingleton<GUIController>.Instance.Players.AllOpen && (PlayersMenu.IsUnlockCase || AdsController.RewardCase() || Gift.GiftValue > 0)) ? PlayButton.EMode.Special : PlayButton.EMode.Default;
         _playButton.SetMode(mode);
 
         foreach (MonoBehaviour button in _bigButtons)

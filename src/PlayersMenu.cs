@@ -90,7 +90,7 @@ public class PlayersMenu : Window
     {
         get
         {
-            return (Saving.GetValue("SkinUnlockCase") == 1) ? true : false;
+            return Saving.GetValue("SkinUnlockCase") == 1;
         }
 
         set
@@ -144,7 +144,7 @@ public class PlayersMenu : Window
     private PlayerButton[] CreateButtons(PlayerButton source)
     {
         PlayerButton[] buttons = new PlayerButton[_columnsCount * _rowsCount];
-        Vector2 sourceSize = (Vector2)source.GetComponent<SpriteRenderer>().bounds.size;
+        Vector2 sourceSize = source.GetComponent<SpriteRenderer>().bounds.size;
         Vector2 separationSize = new Vector2(sourceSize.x * _columnsCount + _gap.x * (_columnsCount - 1), sourceSize.y * _rowsCount + _gap.y * (_rowsCount - 1));
 
         for (int i = 0; i < _columnsCount; i++)
@@ -177,7 +177,7 @@ public class PlayersMenu : Window
 
     private PlayerButton AddButton(PlayerButton source, Vector2 pos)
     {
-        PlayerButton button = UnityEngine.Object.Instantiate(source) as PlayerButton;
+        PlayerButton button = Instantiate(source);
         button.CachedTransform.position = new Vector3(pos.x, pos.y, -1f);
         button.CachedTransform.parent = _buttonsRoot;
         return button;

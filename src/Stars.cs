@@ -37,7 +37,7 @@ public class Stars : MonoSingleton<Stars>
 
     private Transform CreateStar()
     {
-        Transform star = Instantiate(_starPrefab) as Transform;
+        Transform star = Instantiate(_starPrefab);
         star.parent = transform;
 
         return star;
