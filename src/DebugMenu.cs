@@ -24,17 +24,17 @@ public class DebugMenu : Window
 
     public void Load()
     {
-        _debugItems[0].DefaultValue = Player.Instance.CachedRigidbody2d.mass;
-        _debugItems[1].DefaultValue = Player.Instance.CachedRigidbody2d.gravityScale;
-        _debugItems[2].DefaultValue = Player.Instance.GetComponent<Collider2D>().sharedMaterial.friction;
-        _debugItems[3].DefaultValue = Player.Instance.GetComponent<Collider2D>().sharedMaterial.bounciness;
-        _debugItems[4].DefaultValue = Player.Instance.JumpForce;
-        _debugItems[5].DefaultValue = Player.Instance.Torque;
-        _debugItems[6].DefaultValue = GeneratorValues.RING_MIN_GAP_X;
-        _debugItems[7].DefaultValue = GeneratorValues.RING_MAX_GAP_X;
-        _debugItems[8].DefaultValue = GeneratorValues.VELOCITY_MIN;
-        _debugItems[9].DefaultValue = GeneratorValues.VELOCITY_MAX;
-        _debugItems[10].DefaultValue = GeneratorValues.VELOCITY_STEP;
+        _debugItems[(int)EItem.PlayerMass].DefaultValue = Player.Instance.CachedRigidbody2d.mass;
+        _debugItems[(int)EItem.PlayerGravitationScale].DefaultValue = Player.Instance.CachedRigidbody2d.gravityScale;
+        _debugItems[(int)EItem.PlayerFriction].DefaultValue = Player.Instance.GetComponent<Collider2D>().sharedMaterial.friction;
+        _debugItems[(int)EItem.PlayerBounciness].DefaultValue = Player.Instance.GetComponent<Collider2D>().sharedMaterial.bounciness;
+        _debugItems[(int)EItem.PlayerJumpForce].DefaultValue = Player.Instance.JumpForce;
+        _debugItems[(int)EItem.PlayerJumpTorque].DefaultValue = Player.Instance.Torque;
+        _debugItems[(int)EItem.RingGapMin].DefaultValue = GeneratorValues.RING_MIN_GAP_X;
+        _debugItems[(int)EItem.RingGapMax].DefaultValue = GeneratorValues.RING_MAX_GAP_X;
+        _debugItems[(int)EItem.GameplayVelocityMin].DefaultValue = GeneratorValues.VELOCITY_MIN;
+        _debugItems[(int)EItem.GameplayVelocityMax].DefaultValue = GeneratorValues.VELOCITY_MAX;
+        _debugItems[(int)EItem.GameplayVelocityStep].DefaultValue = GeneratorValues.VELOCITY_STEP;
 
 		foreach (DebugItem item in _debugItems)
 		{

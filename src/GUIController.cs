@@ -248,12 +248,10 @@ public class GUIController : MonoSingleton<GUIController>
 
     private void SetRecord(int value)
     {
-        int indexOfRecord = 1;
-        
         if (value > Record)
         {
-            _guiCounters[indexOfRecord].Increase(-_guiCounters[indexOfRecord].Value);
-            _guiCounters[indexOfRecord].Increase(value);
+            _guiCounters[(int)EGUI.Record].Increase(-_guiCounters[(int)EGUI.Record].Value);
+            _guiCounters[(int)EGUI.Record].Increase(value);
             Saving.SetValue("Record", Record);
         }
     }

@@ -52,12 +52,12 @@ public class MainMenu : MonoBehaviour
         _tweenAxises = new string[_roots.Length];
         _initialCoords = new float[_roots.Length];
         _targetCoords = new float[_roots.Length];
-        _initialCoords[0] = _roots[0].position.x;
-        _initialCoords[1] = _roots[1].position.y;
-        _targetCoords[0] = _roots[0].position.x - MonoSingleton<MainCamera>.Instance.WorldSize.x;
-        _targetCoords[1] = _roots[1].position.y - MonoSingleton<MainCamera>.Instance.HalfWorldSize.y;
-        _tweenAxises[0] = "x";
-        _tweenAxises[1] = "y";
+        _initialCoords[(int)ERoot.Logo] = _roots[(int)ERoot.Logo].position.x;
+        _initialCoords[(int)ERoot.Buttons] = _roots[(int)ERoot.Buttons].position.y;
+        _targetCoords[(int)ERoot.Logo] = _roots[(int)ERoot.Logo].position.x - MonoSingleton<MainCamera>.Instance.WorldSize.x;
+        _targetCoords[(int)ERoot.Buttons] = _roots[(int)ERoot.Buttons].position.y - MonoSingleton<MainCamera>.Instance.HalfWorldSize.y;
+        _tweenAxises[(int)ERoot.Logo] = "x";
+        _tweenAxises[(int)ERoot.Buttons] = "y";
     }
 
     public PlayersButton Players
@@ -152,7 +152,7 @@ public class MainMenu : MonoBehaviour
     private void OnClose()
     {
         SetRootsActive(false);
-        _roots[0].position += Vector3.right * MonoSingleton<MainCamera>.Instance.WorldSize.x * 2f;
+        _roots[(int)ERoot.Logo].position += Vector3.right * MonoSingleton<MainCamera>.Instance.WorldSize.x * 2f;
         MonoSingleton<GUIController>.Instance.OnMainMenuClose();
     }
 

@@ -78,7 +78,7 @@ public class RewardButton : BonusButton
     {
         EnableRenderers(false);
 
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitForSeconds(BlinkButton.BLINK_TIME);
 
         EnableRenderers(true);
         iTween.Stop(_videoIcon.gameObject);

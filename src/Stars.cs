@@ -100,7 +100,7 @@ public class Stars : MonoSingleton<Stars>
             // Moves along the up axis that Arrange set. The child spins by torque degrees per
             // update call, not per second.
             _stars[i].localPosition = _stars[i].up * value;
-            _stars[i].GetChild(0).Rotate(Vector3.forward * _animSettings.torque);
+            _stars[i].GetChild(STAR_PICTURE).Rotate(Vector3.forward * _animSettings.torque);
 
             // Alpha
             float alpha = Mathf.InverseLerp(_animSettings.targetDist, _animSettings.initialDist, value);

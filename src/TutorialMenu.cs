@@ -42,14 +42,14 @@ public class TutorialMenu : MonoBehaviour
     {
         SoundController soundController = MonoSingleton<SoundController>.Instance;
         soundController.MuteMusic = !soundController.MuteMusic;
-        _muteButtons[1].UpdateSprite();
+        _muteButtons[(int)MuteButton.EType.Music].UpdateSprite();
     }
 
     private void OnSoundUp()
     {
         SoundController soundController = MonoSingleton<SoundController>.Instance;
         soundController.MuteSFX = !soundController.MuteSFX;
-        _muteButtons[0].UpdateSprite();
+        _muteButtons[(int)MuteButton.EType.SFX].UpdateSprite();
     }
 
     private void OnAdsUp()
