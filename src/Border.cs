@@ -15,7 +15,8 @@ public class Border : MonoBehaviour
     {
         if (_leftTransform != null)
         {
-            _leftTransform.localPosition = Vector2.left * (MonoSingleton<MainCamera>.Instance.HalfWorldSize.x + _leftTransform.localScale.x / 2f);            _leftTransform.localPosition += Vector3.left * OffsetX;
+            _leftTransform.localPosition = Vector2.left * (MonoSingleton<MainCamera>.Instance.HalfWorldSize.x + _leftTransform.localScale.x / 2f);
+            _leftTransform.localPosition += Vector3.left * OffsetX;
             _leftTransform.localScale = new Vector2(_leftTransform.localScale.x, MonoSingleton<MainCamera>.Instance.WorldSize.y);
         }
 
