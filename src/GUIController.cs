@@ -101,14 +101,14 @@ public class GUIController : MonoSingleton<GUIController>
 
     private void Start()
     {
-        SetCountersVisble(true);
+        SetCountersVisible(true);
     }
 
     public void OpenMain()
     {
         State = EState.Main;
         ((MushroomCounter)_guiCounters[(int)EGUI.Mushroom]).OnMainOpen();
-        SetCountersVisble(true);
+        SetCountersVisible(true);
         MonoSingleton<Player>.Instance.SetVisible(true);
         Main.Open();
     }
@@ -134,7 +134,7 @@ public class GUIController : MonoSingleton<GUIController>
             case EState.Players:
             case EState.Info:
             case EState.DebugSettings:
-                SetCountersVisble(false);
+                SetCountersVisible(false);
                 MonoSingleton<Player>.Instance.SetVisible(false);
                 ((Window)_menus[(int)State]).Open();
                 break;
@@ -192,7 +192,7 @@ public class GUIController : MonoSingleton<GUIController>
         }, value);
     }
 
-    private void SetCountersVisble(bool state)
+    private void SetCountersVisible(bool state)
     {
         _guiCounters[(int)EGUI.Score].SetVisible(state);
 

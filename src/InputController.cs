@@ -15,11 +15,11 @@ public class InputController : MonoBehaviour
         // Only presses are handled. A first touch also arrives here as the left mouse button.
         if (Input.GetMouseButtonDown(LEFT_MOUSE_BUTTON))
         {
-            IsOverlapping(ETrigger.Down);
+            SendTrigger(ETrigger.Down);
         }
     }
 
-    private void IsOverlapping(ETrigger type)
+    private void SendTrigger(ETrigger type)
     {
         Vector2 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Collider2D collider = Physics2D.OverlapPoint(point, UI_LAYER_MASK);

@@ -40,7 +40,7 @@ public class MainMenu : MonoBehaviour
     [SerializeField]
     private float _bigButtonSFXDelay;
 
-    private static string[] _tweenAxises;
+    private static string[] _tweenAxes;
 
     private static float[] _initialCoords;
 
@@ -49,15 +49,15 @@ public class MainMenu : MonoBehaviour
     private void Start()
     {
         MonoSingleton<SoundController>.Instance.Play(SoundController.ESound.MenuStart);
-        _tweenAxises = new string[_roots.Length];
+        _tweenAxes = new string[_roots.Length];
         _initialCoords = new float[_roots.Length];
         _targetCoords = new float[_roots.Length];
         _initialCoords[(int)ERoot.Logo] = _roots[(int)ERoot.Logo].position.x;
         _initialCoords[(int)ERoot.Buttons] = _roots[(int)ERoot.Buttons].position.y;
         _targetCoords[(int)ERoot.Logo] = _roots[(int)ERoot.Logo].position.x - MonoSingleton<MainCamera>.Instance.WorldSize.x;
         _targetCoords[(int)ERoot.Buttons] = _roots[(int)ERoot.Buttons].position.y - MonoSingleton<MainCamera>.Instance.HalfWorldSize.y;
-        _tweenAxises[(int)ERoot.Logo] = "x";
-        _tweenAxises[(int)ERoot.Buttons] = "y";
+        _tweenAxes[(int)ERoot.Logo] = "x";
+        _tweenAxes[(int)ERoot.Buttons] = "y";
     }
 
     public PlayersButton Players
@@ -201,7 +201,7 @@ public class MainMenu : MonoBehaviour
     private void MoveTo(ERoot root, float pos)
     {
         iTween.Stop(gameObject);
-        iTween.MoveTo(_roots[(int)root].gameObject, iTween.Hash(_tweenAxises[(int)root], pos, "time", _animSettings.transTime, "isLocal", true, "easetype", _animSettings.transEaseType));
+        iTween.MoveTo(_roots[(int)root].gameObject, iTween.Hash(_tweenAxes[(int)root], pos, "time", _animSettings.transTime, "isLocal", true, "easetype", _animSettings.transEaseType));
     }
 
     private void SetRootsActive(bool state)

@@ -24,7 +24,7 @@ public class MenuRecord : MonoBehaviour
     [SerializeField]
     private float _blinkRate;
 
-    private int _buffer;
+    private int _value;
 
     private bool _recordCase;
 
@@ -40,7 +40,7 @@ public class MenuRecord : MonoBehaviour
             InvokeRepeating("Blink", 0f, _blinkRate);
         }
 
-        _buffer = value;
+        _value = value;
         _recordCase = record;
     }
 
@@ -70,7 +70,7 @@ public class MenuRecord : MonoBehaviour
 
     public void Reset()
     {
-        _textMesh.text = string.Format((_recordCase) ? _recordFormat : _simpleFormat, _buffer);
+        _textMesh.text = string.Format((_recordCase) ? _recordFormat : _simpleFormat, _value);
 
         if (!_recordCase)
         {

@@ -5,7 +5,7 @@ public class MushroomCounter : GUICounter
     [SerializeField]
     private string _gameplayFormat;
 
-    private int _buffer;
+    private int _targetValue;
 
     private bool _isGameplay;
     
@@ -22,7 +22,7 @@ public class MushroomCounter : GUICounter
             _textMesh.text = string.Format(_gameplayFormat, Value);
         }
 
-        _buffer = targetValue;
+        _targetValue = targetValue;
     }
 
     public void OnStartGameplay()
@@ -33,7 +33,7 @@ public class MushroomCounter : GUICounter
 
     public void OnMainOpen()
     {
-        _textMesh.text = string.Format(_format, Value, _buffer);
+        _textMesh.text = string.Format(_format, Value, _targetValue);
         _isGameplay = false;
     }
 }
