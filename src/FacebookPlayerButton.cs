@@ -25,7 +25,7 @@ public class FacebookPlayerButton : PlayerButton
     {
         if (!Unlocked)
         {
-            Application.OpenURL("https://facebook.com/telbetorgames?fref=ts");
+            Application.OpenURL(URLS.FACEBOOK_BROWSER);
             Unlock();
         }
 

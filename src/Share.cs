@@ -16,7 +16,7 @@ public static class Share
     {
         _format = "OMG! I scored {0} points in #HopHopHop ! Can you beat my score? ";
         _format = LanguageManager.Instance.GetTextValue(LOCALIZATION_KEY);
-        _format += "https://play.google.com/store/apps/details?id=com.telbetor.hophophop";
+        _format += URLS.APP_STORE;
     }
 
     public static void ShareText()

@@ -1,8 +1,5 @@
 public class URLS
 {
-    /// <summary>
-    /// The same store link is also written inline in Share.
-    /// </summary>
     public const string APP_STORE = "https://play.google.com/store/apps/details?id=com.telbetor.hophophop";
     public const string FACEBOOK_BROWSER = "https://facebook.com/telbetorgames?fref=ts";
     public const string FACEBOOK_APP = "fb://profile/000000000000000";
