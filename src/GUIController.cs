@@ -250,7 +250,7 @@ public class GUIController : MonoSingleton<GUIController>
     {
         if (value > Record)
         {
-            _guiCounters[(int)EGUI.Record].Increase(-_guiCounters[(int)EGUI.Record].Value);
+            _guiCounters[(int)EGUI.Record].Increase(-Record);
             _guiCounters[(int)EGUI.Record].Increase(value);
             Saving.SetValue("Record", Record);
         }
